@@ -1,0 +1,60 @@
+#!/usr/bin/env bash
+# One test a job, over HTTP on the running app: builds and starts it as ./start.sh does, then stops it.
+cd "$(dirname "$0")/.."
+url=http://127.0.0.1:8080
+passed=0
+failed=0
+check()
+{
+    if [ $? == 0 ]; then passed=$((passed + 1)); else failed=$((failed + 1)); echo "FAIL: $1"; fi
+}
+start()
+{
+    setsid ./start.sh &
+    app=$!
+    for i in $(seq 120); do curl -sf -o /dev/null $url/ && return; sleep 1; done
+}
+stop()
+{
+    kill -- -$app
+    wait $app
+}
+ajax()
+{
+    curl -s $url/AjaxPages/AjaxChatRequest.ashx "$@"
+}
+start
+
+page=$(curl -sf $url/)
+[[ $page == *'id="msgName"'*'id="msgText"'*'id="send"'* ]]
+check "chat page"
+
+first=$(ajax -d _type=SendChatMsg -d msgName=tester -d msgText=first)
+second=$(ajax -d _type=SendChatMsg -d msgName=tester -d msgText=second)
+sent='^\{"msgID":([0-9]+),"msgName":"tester","msgIP":"127.0.0.1","msgTime":"[^"]+","msgText":"'
+[[ $first =~ $sent'first"}'$ ]] && id=${BASH_REMATCH[1]}
+[ -n "$id" ]
+check "send echoes the message with its msgID"
+[[ $second =~ $sent'second"}'$ && ${BASH_REMATCH[1]} == $((id + 1)) ]]
+check "send gives consecutive msgIDs"
+
+messages()
+{
+    ajax -d _type=GetLastToEnd -d LastID=$1 | sed 's/"msgTime":"[^"]*",//g'
+}
+stored='{"msgID":'$id',"msgName":"tester","msgIP":"127.0.0.1","msgText":"first"},{"msgID":'$((id + 1))',"msgName":"tester","msgIP":"127.0.0.1","msgText":"second"}'
+[ "$(messages $((id - 1)))" == "[$stored]" ]
+check "fetch returns the messages after LastID"
+[ "$(messages abc)" == "[]" ]
+check "fetch with a LastID that is no number"
+[ -z "$(ajax -d _type=Unknown)" ]
+check "unknown _type gets an empty body"
+
+stop
+start
+[[ $(messages 0) == *"$stored"* ]]
+check "start reads max(msgID) from the database"
+stop
+
+echo "$passed passed, $failed failed"
+[ $failed == 0 ]
