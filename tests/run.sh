@@ -50,6 +50,16 @@ check "fetch with a LastID that is no number"
 [ -z "$(ajax -d _type=Unknown)" ]
 check "unknown _type gets an empty body"
 
+# Three users send at once, a hundred times over: each time the newest message must be fetched.
+missed=0
+for i in $(seq 100); do
+    newest=$(for j in 1 2 3; do ajax -d _type=SendChatMsg -d msgName=tester -d msgText=at-once & done)
+    newest=$(grep -o '"msgID":[0-9]*' <<< "$newest" | cut -d : -f 2 | sort -n | tail -1)
+    [ "$(messages $((newest - 1)))" != "[]" ] || missed=$((missed + 1))
+done
+[ $missed == 0 ]
+check "sends at once keep the newest msgID as the cached maximum ($missed missed)"
+
 stop
 start
 [[ $(messages 0) == *"$stored"* ]]

@@ -72,14 +72,13 @@ namespace AjaxChat.WebApp.AjaxPages
             model.msgTime = DateTime.Now;
 
             B_chatMsg b_chat = new B_chatMsg();
-            // Add's return value becomes both the new cached maximum and the msgID echoed to the
-            // sender.
+            // Add's return value is the msgID echoed to the sender, and the new cached maximum
+            // unless a send that finished first stored a higher one.
             int index = b_chat.Add(model);
 
-            // Each send overwrites the cached maximum with its own index; pollers compare against
-            // whatever value was written last.
+            // The cached maximum only grows, so pollers never lose sight of the newest message.
             context.Application.Lock();
-            context.Application["maxCount"] = index;
+            context.Application["maxCount"] = Math.Max(index, (int)context.Application["maxCount"]);
             context.Application.UnLock();
 
             model.msgID = index;
