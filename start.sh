@@ -5,8 +5,8 @@ set -e
 cd "$(dirname "$0")"
 service mariadb start > /dev/null
 mysql -e "create database if not exists ajaxchat; create user if not exists ajaxchat@localhost identified by 'ajaxchat'; grant all on ajaxchat.* to ajaxchat@localhost;"
-mysql ajaxchat < 002_AjaxChatModel/src/chatMsg.sql
-dotnet build 001_AjaxChatWebApp/src -nologo -v q
-fastcgi-mono-server4 /applications=/:"$PWD/001_AjaxChatWebApp/src" /socket=tcp:127.0.0.1:9000 &
+mysql ajaxchat < AjaxChat.Model/chatMsg.sql
+dotnet build AjaxChat.WebApp -nologo -v q
+fastcgi-mono-server4 /applications=/:"$PWD/AjaxChat.WebApp" /socket=tcp:127.0.0.1:9000 &
 trap 'kill $!' EXIT
 nginx -p "$PWD/" -c nginx.conf
