@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# One test a job, over HTTP on the running app: builds and starts it as ./start.sh does, then stops it.
+# Tests over HTTP on the running app: builds and starts it as ./start.sh does, then stops it.
 cd "$(dirname "$0")/.."
 url=http://127.0.0.1:8080
 passed=0

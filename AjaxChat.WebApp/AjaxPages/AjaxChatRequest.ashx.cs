@@ -20,7 +20,7 @@ namespace AjaxChat.WebApp.AjaxPages
             // Requests without "_type", or with an unknown value, get an empty response.
             if (context.Request.Form["_type"] != null)
             {
-                var type = context.Request.Form["_type"].ToString();
+                var type = context.Request.Form["_type"];
                 switch (type)
                 {
                     //获取最后聊天的内容
@@ -54,8 +54,7 @@ namespace AjaxChat.WebApp.AjaxPages
                 string strWhere = "msgID > " + lastid.ToString();
                 List<chatMsg> chatList = b_chat.GetModelList(strWhere);
 
-                string str = JsonConvert.SerializeObject(chatList);
-                context.Response.Write(str);
+                context.Response.Write(JsonConvert.SerializeObject(chatList));
             }
             else
             {
